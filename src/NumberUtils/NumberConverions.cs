@@ -62,7 +62,7 @@ namespace NumberUtils
 		/// Splits on '.' only, so a comma as decimal separator makes int.Parse throw. The fraction
 		/// is named by its digit count: "05" is read as five hundredths.
 		/// </summary>
-		public static string DoFloat(string val, bool male, string unit = "")
+		public static string DoFloat(string val, bool male = false, string unit = "")
 		{
 			// определяем положение десятичной точки (обычно, точка)
 			string[] parts = val.Split('.');

@@ -27,7 +27,7 @@ namespace PrintWayBill
         private static XmlDocument xmlDoc = new XmlDocument();
         private static XmlDocument xmlDocResponse = new XmlDocument();
         private static String outputFile = "";
-        private static String xmlRoot = "";
+        internal static String xmlRoot = "";
         private static String signInfoUrl = "https://203.0.113.10:9092/signinfo";
 
         /// <summary>
@@ -87,13 +87,7 @@ namespace PrintWayBill
                 xmlRoot = waybillType;
                 // This reads from xmlDoc using the xmlRoot set just above. xmlDoc must already be
                 // loaded, which is why PrintWaybill calls LoadXml first.
-                string deliveryNoteId = GetXMLValue(xmlDoc, "DeliveryNoteID");
-                // Every character not allowed in file names is replaced with "_". Example: "A/1"
-                // becomes "A_1".
-                deliveryNoteId = String.Join("_", deliveryNoteId.Split(Path.GetInvalidFileNameChars()));
-                // The timestamp has one-second resolution. Two prints of the same note within one
-                // second map to the same path, and File.Create overwrites the earlier file.
-                outputFile = outputFolder + "\\" + deliveryNoteId + "_" + DateTime.Now.ToString("yyyyMMdd_HHmmss")+ ".xlsx";
+                outputFile = GetOutputFileName(xmlDoc, outputFolder);
                 if (waybillType == "BLRDLN")
                 {
                     CopyStream(GetResourceFileStream("blrdln.xlsx"), File.Create(outputFile));
@@ -114,6 +108,20 @@ namespace PrintWayBill
         }
 
         /// <summary>
+        /// Names a print or an export of the note in xml, searched from xmlRoot.
+        /// </summary>
+        internal static String GetOutputFileName(XmlDocument xml, String outputFolder)
+        {
+            string deliveryNoteId = GetXMLValue(xml, "DeliveryNoteID");
+            // Every character not allowed in file names is replaced with "_". Example: "A/1"
+            // becomes "A_1".
+            deliveryNoteId = String.Join("_", deliveryNoteId.Split(Path.GetInvalidFileNameChars()));
+            // The timestamp has one-second resolution. Two prints of the same note within one
+            // second map to the same path, and File.Create overwrites the earlier file.
+            return outputFolder + "\\" + deliveryNoteId + "_" + DateTime.Now.ToString("yyyyMMdd_HHmmss")+ ".xlsx";
+        }
+
+        /// <summary>
         /// Draws from the shared Random instance, so results depend on earlier calls in the
         /// process.
         /// </summary>
@@ -128,7 +136,7 @@ namespace PrintWayBill
         /// When the key is not in the dictionary, the code itself is printed. A null key or a null
         /// dictionary also falls back to returning the key.
         /// </summary>
-        private static string GetDictValue(Dictionary<string, string> dict, string key)
+        internal static string GetDictValue(Dictionary<string, string> dict, string key)
         {
             try {
                 return dict[key];
@@ -160,7 +168,7 @@ namespace PrintWayBill
         /// value stay escaped. A missing element and an empty one both give "", and callers treat
         /// "" as "absent".
         /// </summary>
-        private static String GetXMLValue(XmlDocument xml, String searchTerm, XmlNodeList inXMLNodes = null, String parentName = "")
+        internal static String GetXMLValue(XmlDocument xml, String searchTerm, XmlNodeList inXMLNodes = null, String parentName = "")
         {
             // If looking for a child node of a parent, pass searchTerm as "ParentName/ChildName"
             XmlNodeList nodes = inXMLNodes == null ? xml.SelectNodes(xmlRoot) : inXMLNodes;
@@ -183,9 +191,8 @@ namespace PrintWayBill
         }
 
         /// <summary>
-        /// Looks only one level deep. When a child matches, the parent node is added, not the
-        /// child. A parent with two matching children is added twice, and a node that matches by
-        /// name and also has a matching child is added twice as well.
+        /// Looks only one level deep: each node that matches by name, and each matching child of a
+        /// node, is added. A node that matches by name and also has a matching child gives both.
         /// </summary>
         private static List<XmlNode> GetXMLChildNodes(String searchTerm, XmlNodeList inXMLNodes)
         {
@@ -197,12 +204,12 @@ namespace PrintWayBill
                 if (node.HasChildNodes)
                     foreach (XmlNode child in node.ChildNodes)
                         if (child.Name == searchTerm)
-                            result.Add(node);
+                            result.Add(child);
             }
             return result;
         }
 
-        private static List<XmlNodeList> GetXMLOffers(XmlDocument xml)
+        internal static List<XmlNodeList> GetXMLOffers(XmlDocument xml)
         {
             // Line items are read only when the note has exactly one
             // DespatchAdviceLogisticUnitLineItem. Each of its children becomes one item, given as
@@ -336,34 +343,10 @@ namespace PrintWayBill
             temp = GetXMLValue(xmlDoc, "BestBeforeDate", offerXML);
             if (temp != "")
                 result += "срок реализации: " + FormatDate(temp) + "; ";
-            List<XmlNode> certificatesXML = GetXMLChildNodes("SGBY01", offerXML);
-            if (certificatesXML.Count > 0)
-            {
-                result += "сертификаты:";
-                foreach (XmlNode certificateXML in certificatesXML)
-                {
-                    temp = GetXMLValue(xmlDoc, "SertificateType", certificateXML.ChildNodes);
-                    if (temp != "")
-                        result += " " + GetDictValue(PrintDictionary.DicHelpers.certificateTypes, temp);
-                    temp = GetXMLValue(xmlDoc, "SertificateID", certificateXML.ChildNodes);
-                    if (temp != "")
-                        result += " № " + temp;
-                    temp = GetXMLValue(xmlDoc, "BeginSertifDate", certificateXML.ChildNodes);
-                    if (temp != "")
-                        result += " с " + FormatDate(temp);
-                    temp = GetXMLValue(xmlDoc, "EndSertifDate", certificateXML.ChildNodes);
-                    if (temp != "")
-                        result += " до " + FormatDate(temp);
-                    temp = GetXMLValue(xmlDoc, "Name", certificateXML.ChildNodes);
-                    if (temp != "")
-                        result += " выдан " + temp;
-                    result += "; ";
-                }
-            }
-            List<XmlNode> extrasXML = GetXMLChildNodes("LineItemExtraField", offerXML);
-            foreach (XmlNode extraXML in extrasXML) {
-                result += GetXMLValue(xmlDoc, "FieldName", extraXML.ChildNodes) + ": " + GetXMLValue(xmlDoc, "FieldValue", extraXML.ChildNodes) + "; ";
-            }
+            temp = GetCertificatesInfo(offerXML);
+            if (temp != "")
+                result += "сертификаты:" + temp;
+            result += GetExtraFieldsInfo(offerXML);
             temp = GetXMLValue(xmlDoc, "TotalAmountExcise", offerXML);
             if (temp != "")
                 result += "Итого сумма акциза: " + temp + "; ";
@@ -379,6 +362,48 @@ namespace PrintWayBill
             temp = GetXMLValue(xmlDoc, "DiscountRate", offerXML);
             if (temp != "")
                 result += "Скидка, %: " + temp + "; ";
+            return result;
+        }
+
+        /// <summary>
+        /// Each SGBY01 certificate of the goods line as " type № id с date до date выдан name; ",
+        /// each part only when present; "" with no certificate.
+        /// </summary>
+        internal static string GetCertificatesInfo(XmlNodeList offerXML)
+        {
+            string result = "";
+            string temp = "";
+            foreach (XmlNode certificateXML in GetXMLChildNodes("SGBY01", offerXML))
+            {
+                temp = GetXMLValue(xmlDoc, "SertificateType", certificateXML.ChildNodes);
+                if (temp != "")
+                    result += " " + GetDictValue(PrintDictionary.DicHelpers.certificateTypes, temp);
+                temp = GetXMLValue(xmlDoc, "SertificateID", certificateXML.ChildNodes);
+                if (temp != "")
+                    result += " № " + temp;
+                temp = GetXMLValue(xmlDoc, "BeginSertifDate", certificateXML.ChildNodes);
+                if (temp != "")
+                    result += " с " + FormatDate(temp);
+                temp = GetXMLValue(xmlDoc, "EndSertifDate", certificateXML.ChildNodes);
+                if (temp != "")
+                    result += " до " + FormatDate(temp);
+                temp = GetXMLValue(xmlDoc, "Name", certificateXML.ChildNodes);
+                if (temp != "")
+                    result += " выдан " + temp;
+                result += "; ";
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// Each LineItemExtraField of the goods line as "name: value; "; "" with none.
+        /// </summary>
+        internal static string GetExtraFieldsInfo(XmlNodeList offerXML)
+        {
+            string result = "";
+            foreach (XmlNode extraXML in GetXMLChildNodes("LineItemExtraField", offerXML)) {
+                result += GetXMLValue(xmlDoc, "FieldName", extraXML.ChildNodes) + ": " + GetXMLValue(xmlDoc, "FieldValue", extraXML.ChildNodes) + "; ";
+            }
             return result;
         }
 
@@ -518,7 +543,7 @@ namespace PrintWayBill
                         signTime = GetXMLValue(xmlDocResponse, "SigningTime", specialPartXML);
                         if (signTime != "")
                         {
-                            DateTime dt = DateTime.ParseExact(GetXMLValue(xmlDocResponse, "SigningTime", xmlDocResponse.SelectNodes("BLRWBR")), "yyyyMMddHHmmss", CultureInfo.InvariantCulture, DateTimeStyles.None);
+                            DateTime dt = DateTime.ParseExact(signTime, "yyyyMMddHHmmss", CultureInfo.InvariantCulture, DateTimeStyles.None);
                             SetCellValue(sheet, "A21", "Подпись грузополучателя от " + dt.ToString("dd.MM.yyyy HH:mm:ss") + ", " +
                                 GetXMLValue(xmlDocResponse, "CertificateSubject", specialPartXML));
                         }
@@ -912,7 +937,7 @@ namespace PrintWayBill
             SetCellValue(sheetWaybillContent, "G35", docsString);
 
             SetAutoHeight(sheetWaybill2.Cells["G" + (77 + rowShift)], sheetWaybill2.Row(77 + rowShift), 1320);
-            SetAutoHeight(sheetWaybill2Country.Cells["G35"], sheetWaybill2Country.Row(35), 1320);
+            SetAutoHeight(sheetWaybillContent.Cells["G35"], sheetWaybillContent.Row(35), 1320);
             MainWindow.SetProgress(80);
 
             List<XmlNode> extrasXML = GetXMLChildNodes("ExtraField", xmlDoc.SelectNodes(xmlRoot + "/DeliveryNote"));
@@ -927,7 +952,7 @@ namespace PrintWayBill
             SetCellValue(sheetWaybillContent, "G37", extraString);
 
             SetAutoHeight(sheetWaybill2.Cells["G" + (79 + rowShift)], sheetWaybill2.Row(79 + rowShift), 1320);
-            SetAutoHeight(sheetWaybill2Country.Cells["G37"], sheetWaybill2Country.Row(37), 1320);
+            SetAutoHeight(sheetWaybillContent.Cells["G37"], sheetWaybillContent.Row(37), 1320);
             MainWindow.SetProgress(85);
             
             return true;
@@ -1208,7 +1233,7 @@ namespace PrintWayBill
                 SetCellValue(sheetWaybillContent, "R" + firstOfferRowIndex, GetXMLValue(xmlDoc, "TaxRate", offerXML));
                 SetCellValue(sheetWaybillContent, "S" + firstOfferRowIndex, GetXMLValue(xmlDoc, "LineItemAmountCharges", offerXML));
                 SetCellValue(sheetWaybillContent, "U" + firstOfferRowIndex, GetXMLValue(xmlDoc, "LineItemAmount", offerXML));
-                SetCellValue(sheetWaybillContent, "AA" + firstOfferRowIndex, GetXMLValue(xmlDoc, "AdditionalInformation", offerXML));
+                SetCellValue(sheetWaybillContent, "X" + firstOfferRowIndex, GetXMLValue(xmlDoc, "AdditionalInformation", offerXML));
                 SetAutoHeight(sheetWaybillContent.Cells["E" + firstOfferRowIndex], sheetWaybillContent.Row(firstOfferRowIndex), 208);
                 firstOfferRowIndex++;
 

@@ -103,9 +103,9 @@ namespace eInvoiceViewer
                         string fileExt = System.IO.Path.GetExtension(file).ToLower();
 
                         // A zip is scanned by entry name: BLRWBL or BLRDLN supplies the waybill,
-                        // BLRWBR the recipient reply, and the APN and other markers only set flags
-                        // passed to printing. If several waybill entries exist, the last one read
-                        // wins.
+                        // BLRWBR or BLRDNR the recipient reply, and the APN and other markers only
+                        // set flags passed to printing. If several waybill entries exist, the last
+                        // one read wins.
                         if (fileExt == ".zip")
                         {
                             string xmlWaybillContents = "";
@@ -141,7 +141,7 @@ namespace eInvoiceViewer
                                     xmlWaybillContents = PrintWayBill.PrintUtils.GetWaybillXml(zae);
                                 }
 
-                                if (zae.Name.Contains("BLRWBR"))
+                                if (zae.Name.Contains("BLRWBR") || zae.Name.Contains("BLRDNR"))
                                 {
                                     xmlRecipientContents = PrintWayBill.PrintUtils.GetWaybillXml(zae);
                                 }
