@@ -74,7 +74,7 @@ namespace NumberUtils
 			string subVal = parts.Length > 1 ? parts[1] : "";
 
 			StringBuilder sbVal = new StringBuilder();
-			sbVal.Append(DoInt(parts[0], male, "целая", "целые", "целых"));
+			sbVal.Append(DoInt(parts[0], false, "целая", "целые", "целых"));
 
 			// Fractions longer than six digits get no words at all.
 			switch (subVal.Length)

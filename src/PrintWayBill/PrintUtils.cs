@@ -47,8 +47,7 @@ namespace PrintWayBill
         }
 
         /// <summary>
-        /// Copies in 8 KB blocks until Read returns 0. The output stream is closed here, but the
-        /// input stream is not.
+        /// Copies in 8 KB blocks until Read returns 0. Both streams are closed here.
         /// </summary>
         private static void CopyStream(Stream input, Stream output)
         {
@@ -61,6 +60,7 @@ namespace PrintWayBill
 
             // Closing the output flushes the template file to disk before ExcelPackage opens it.
             output.Close();
+            input.Close();
         }
 
         /// <summary>
@@ -153,8 +153,8 @@ namespace PrintWayBill
         {
             try
             {
-                StreamReader reader = new StreamReader(entry.Open());
-                return reader.ReadToEnd();
+                using (StreamReader reader = new StreamReader(entry.Open()))
+                    return reader.ReadToEnd();
             }
             catch
             {
@@ -450,6 +450,9 @@ namespace PrintWayBill
             var font_size_pt = font_size_px * 1.01f;
             var font = new System.Drawing.Font(cell.Style.Font.Name, font_size_pt);
             var size = graphics.MeasureString(text, font, width, new System.Drawing.StringFormat { FormatFlags = System.Drawing.StringFormatFlags.MeasureTrailingSpaces });
+            font.Dispose();
+            graphics.Dispose();
+            bitmap.Dispose();
             // Converts pixels to points (72/96) and caps the row at 400 pt. Example: 120 px gives
             // 90 pt.
             var height_pt = Math.Min(Convert.ToDouble(size.Height) * 72 / 96, 400);
@@ -648,14 +651,16 @@ namespace PrintWayBill
                     FillBLRWBL_Milk(status);
 
                 MainWindow.SetProgress(95);
-                // Save writes to the copied file. If an exception is thrown earlier, this step and
-                // Dispose are skipped.
+                // Save writes to the copied file. If an exception is thrown earlier, this step is
+                // skipped and the catch below releases the package.
                 excelApplication.Save();
                 excelApplication.Dispose();
                 MainWindow.SetProgress(100);
             }
             catch (Exception ex)
             {
+                if (excelApplication != null)
+                    excelApplication.Dispose();
                 System.Windows.MessageBox.Show("Накладная не может быть распечатана.\r\n\r\n" + ex.Message, 
                     "Ошибка печати XML-накладной", System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Warning);
             }

@@ -118,9 +118,8 @@ namespace eInvoiceViewer
                             bool has2655 = false;
                             bool xmlWBR = false;
 
-                            // The archive is disposed only on the normal path; an exception from
-                            // reading an entry skips the Dispose.
-                            ZipArchive z = ZipFile.Open(file, ZipArchiveMode.Read);
+                            // The archive is disposed also when reading an entry throws.
+                            using (ZipArchive z = ZipFile.Open(file, ZipArchiveMode.Read))
                             foreach (ZipArchiveEntry zae in z.Entries)
                             {
                                 if (zae.Name.Contains("BLRWBR") || zae.Name.Contains("BLRDNR")) hasEgais = true;
@@ -146,7 +145,6 @@ namespace eInvoiceViewer
                                     xmlRecipientContents = PrintWayBill.PrintUtils.GetWaybillXml(zae);
                                 }
                             }
-                            z.Dispose();
 
                             if (xmlWaybillType != "")
                             {

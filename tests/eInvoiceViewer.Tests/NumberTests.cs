@@ -35,12 +35,14 @@ namespace eInvoiceViewer.Tests
         }
 
         [Theory]
-        [InlineData("1.5", "", "одна целая пять десятых ")]
-        [InlineData("2.05", "т", "две целые пять сотых т")]
-        [InlineData("3", "", "три целые ")]
-        public void DoFloatSpellsTheWholeAndTheFraction(string value, string unit, string expected)
+        [InlineData("1.5", false, "", "одна целая пять десятых ")]
+        [InlineData("2.05", false, "т", "две целые пять сотых т")]
+        [InlineData("3", false, "", "три целые ")]
+        // The print asks for the weight with male set; the whole part still agrees with "целая".
+        [InlineData("21.5", true, "т", "двадцать одна целая пять десятых т")]
+        public void DoFloatSpellsTheWholeAndTheFraction(string value, bool male, string unit, string expected)
         {
-            Assert.Equal(expected, NumberConverions.DoFloat(value, unit: unit));
+            Assert.Equal(expected, NumberConverions.DoFloat(value, male, unit));
         }
 
         [Fact]

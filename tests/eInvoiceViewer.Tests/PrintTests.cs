@@ -96,6 +96,19 @@ namespace eInvoiceViewer.Tests
         }
 
         [Fact]
+        public void GetXMLChildNodesGivesEachDocumentOfTheNote()
+        {
+            XmlDocument note = new XmlDocument();
+            note.LoadXml("<BLRWBL><DeliveryNote><Document><DocumentID>1</DocumentID></Document>" +
+                "<Document><DocumentID>2</DocumentID></Document></DeliveryNote></BLRWBL>");
+            MethodInfo getXMLChildNodes = typeof(PrintUtils).GetMethod("GetXMLChildNodes", BindingFlags.NonPublic | BindingFlags.Static);
+
+            var documents = (System.Collections.Generic.List<XmlNode>)getXMLChildNodes.Invoke(null, new object[] { "Document", note.SelectNodes("BLRWBL/DeliveryNote") });
+
+            Assert.Equal(new[] { "1", "2" }, documents.ConvertAll(document => document["DocumentID"].InnerText));
+        }
+
+        [Fact]
         public void GetWaybillXmlReadsAZipEntry()
         {
             MemoryStream zip = new MemoryStream();
