@@ -60,7 +60,8 @@ namespace NumberUtils
 
 		/// <summary>
 		/// Splits on '.' only, so a comma as decimal separator makes int.Parse throw. The fraction
-		/// is named by its digit count: "05" is read as five hundredths.
+		/// is named by its digit count: "05" is read as five hundredths. male changes nothing: the
+		/// whole part always agrees with the feminine "целая".
 		/// </summary>
 		public static string DoFloat(string val, bool male = false, string unit = "")
 		{
