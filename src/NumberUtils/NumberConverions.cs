@@ -68,13 +68,10 @@ namespace NumberUtils
 			// определяем положение десятичной точки (обычно, точка)
 			string[] parts = val.Split('.');
 
-			// конвертируем целую часть в сумму прописью
-			int nVal ;
-			nVal = int.Parse(parts[0]);
-
 			string subVal = parts.Length > 1 ? parts[1] : "";
 
 			StringBuilder sbVal = new StringBuilder();
+			// конвертируем целую часть в сумму прописью
 			sbVal.Append(DoInt(parts[0], false, "целая", "целые", "целых"));
 
 			// Fractions longer than six digits get no words at all.

@@ -330,8 +330,7 @@ namespace PrintWayBill
         public static string GetAdditionalInfo(XmlNodeList offerXML)
         {
             string result = "";
-            string temp = "";
-            temp = GetXMLValue(xmlDoc, "LineItemBuyerID", offerXML);
+            string temp = GetXMLValue(xmlDoc, "LineItemBuyerID", offerXML);
             if (temp != "")
                 result += "код покупателя: " + temp + "; ";
             temp = GetXMLValue(xmlDoc, "LineItemSupplierID", offerXML);
@@ -478,7 +477,7 @@ namespace PrintWayBill
                 {
                     // The response body read here goes into a local string and is not shown to the
                     // user or returned.
-                    string response = ex.Message.ToString() + " ";
+                    string response = ex.Message + " ";
                     if (ex.Response != null)
                     {
                         using (var stream = ex.Response.GetResponseStream())
@@ -515,8 +514,7 @@ namespace PrintWayBill
 
         public static void PrintSignatureInfoLocal(ExcelWorksheet sheet)
         {
-            XmlNodeList specialPartXML;
-            specialPartXML = xmlDoc.SelectNodes(xmlRoot + "/SpecialPart");
+            XmlNodeList specialPartXML = xmlDoc.SelectNodes(xmlRoot + "/SpecialPart");
             if (GetXMLValue(xmlDoc, "SignatureValue", specialPartXML) != "")
             {
                 String signTime = GetXMLValue(xmlDoc, "SigningTime", specialPartXML);
@@ -922,7 +920,7 @@ namespace PrintWayBill
 
             // ProxyID and ProxyDate are searched from the root. The date is formatted only when
             // present. With both missing the cell gets three spaces.
-            string doverennost = GetXMLValue(xmlDoc, "ProxyID", null, "") + "   " + (GetXMLValue(xmlDoc, "ProxyDate", null, "") != "" ? FormatDate(GetXMLValue(xmlDoc, "ProxyDate", null, "")) : "");
+            string doverennost = GetXMLValue(xmlDoc, "ProxyID") + "   " + (GetXMLValue(xmlDoc, "ProxyDate") != "" ? FormatDate(GetXMLValue(xmlDoc, "ProxyDate")) : "");
             SetCellValue(sheetWaybill2, "T" + (48 + rowShift), doverennost); 
             SetCellValue(sheetWaybillContent, "T6", doverennost);
             MainWindow.SetProgress(70);
@@ -1091,7 +1089,7 @@ namespace PrintWayBill
                 // becomes 25.5. The cloned invariant culture fixes '.' as the separator for both
                 // parsing and printing, whatever the system culture is. AllowDecimalPoint rejects
                 // signs, exponents and group separators with a FormatException.
-                SetCellValue(sheetWaybill2, "D49", NumberUtils.NumberConverions.DoFloat((((Double.Parse(temp, NumberStyles.AllowDecimalPoint, culture))) / 1000).ToString(culture), true, "кг"));
+                SetCellValue(sheetWaybill2, "D49", NumberUtils.NumberConverions.DoFloat((Double.Parse(temp, NumberStyles.AllowDecimalPoint, culture) / 1000).ToString(culture), true, "кг"));
             }
             temp = GetXMLValue(xmlDoc, "TotalDespatchUnitQuantity");
             if (temp != "")
@@ -1103,7 +1101,7 @@ namespace PrintWayBill
                 culture.NumberFormat.NumberDecimalSeparator = ".";
                 // PR0002 is scaled the same way as the quantity above: a value of 1500 is written
                 // as 1.5 with the "кг" unit.
-                SetCellValue(sheetWaybill2, "X51", NumberUtils.NumberConverions.DoFloat((((Double.Parse(temp, NumberStyles.AllowDecimalPoint, culture))) / 1000).ToString(culture), true, "кг"));
+                SetCellValue(sheetWaybill2, "X51", NumberUtils.NumberConverions.DoFloat((Double.Parse(temp, NumberStyles.AllowDecimalPoint, culture) / 1000).ToString(culture), true, "кг"));
             }
             SetCellValue(sheetWaybill2, "D53", GetXMLValue(xmlDoc, "ShipperContact"));
             SetCellValue(sheetWaybill2, "V53", GetXMLExtra(extrasXML, "PR0003"));
@@ -1117,7 +1115,7 @@ namespace PrintWayBill
             SetCellValue(sheetWaybill2, "V61", GetXMLExtra(extrasXML, "PR0001"));
 
 
-            temp = GetXMLValue(xmlDoc, "ProxyID", null, "") + "   " + (GetXMLValue(xmlDoc, "ProxyDate", null, "") != "" ? FormatDate(GetXMLValue(xmlDoc, "ProxyDate", null, "")) : "");
+            temp = GetXMLValue(xmlDoc, "ProxyID") + "   " + (GetXMLValue(xmlDoc, "ProxyDate") != "" ? FormatDate(GetXMLValue(xmlDoc, "ProxyDate")) : "");
             SetCellValue(sheetWaybill2, "D63", temp); 
             SetCellValue(sheetWaybill2, "K63", GetXMLValue(xmlDoc, "PartyIssuingProxyName"));
             MainWindow.SetProgress(80);
@@ -1286,7 +1284,7 @@ namespace PrintWayBill
             // Here ShipToContact is read from the note itself, not from a response document.
             SetCellValue(sheetWaybillContent, "F" + (50 + rowShift), GetXMLValue(xmlDoc, "ShipToContact"));
 
-            string doverennost = GetXMLValue(xmlDoc, "ProxyID", null, "") + "   " + (GetXMLValue(xmlDoc, "ProxyDate", null, "") != "" ? FormatDate(GetXMLValue(xmlDoc, "ProxyDate", null, "")) : "");
+            string doverennost = GetXMLValue(xmlDoc, "ProxyID") + "   " + (GetXMLValue(xmlDoc, "ProxyDate") != "" ? FormatDate(GetXMLValue(xmlDoc, "ProxyDate")) : "");
             SetCellValue(sheetWaybillContent, "F" + (47 + rowShift), doverennost);
             MainWindow.SetProgress(70);
             List<XmlNode> documentsXML = GetXMLChildNodes("Document", xmlDoc.SelectNodes(xmlRoot + "/DeliveryNote"));

@@ -112,7 +112,6 @@ namespace eInvoiceViewer
                             string xmlRecipientContents = "";
                             string xmlWaybillType = "";
                             bool hasEgais = false;
-                            bool has1c = false;
                             bool has2755 = false;
                             bool has2555 = false;
                             bool has2655 = false;
