@@ -34,9 +34,9 @@ namespace ExportWayBill
             MainWindow.SetProgress(5);
 
             List<XmlNodeList> offersXML = PrintUtils.GetXMLOffers(xmlDoc);
-            using (ExcelPackage excelApplication = new ExcelPackage(new FileInfo(outputFile)))
+            using (ExcelPackage excelPackage = new ExcelPackage(new FileInfo(outputFile)))
             {
-                ExcelWorksheet sheet = excelApplication.Workbook.Worksheets.Add("Товарные позиции");
+                ExcelWorksheet sheet = excelPackage.Workbook.Worksheets.Add("Товарные позиции");
                 for (int col = 1; col <= selectedAttributes.Count; col++)
                 {
                     string key = selectedAttributes[col - 1];
@@ -57,7 +57,7 @@ namespace ExportWayBill
                     row++;
                 }
 
-                excelApplication.Save();
+                excelPackage.Save();
             }
             MainWindow.SetProgress(100);
             return outputFile;

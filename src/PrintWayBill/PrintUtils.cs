@@ -23,7 +23,7 @@ namespace PrintWayBill
     {
 
         private static Random random = new Random();
-        private static ExcelPackage excelApplication;
+        private static ExcelPackage excelPackage;
         private static XmlDocument xmlDoc = new XmlDocument();
         private static XmlDocument xmlDocResponse = new XmlDocument();
         private static String outputFile = "";
@@ -243,14 +243,14 @@ namespace PrintWayBill
         /// </summary>
         private static List<XmlNode> FilterMilkExtra(List<XmlNode> inExtraNodesXML)
         {
-            string[] exculdeCodes = {"PR0001", "PR0002", "PR0003", "PR0005", "PR0006", "PR0007", "PR0008",
+            string[] excludeCodes = {"PR0001", "PR0002", "PR0003", "PR0005", "PR0006", "PR0007", "PR0008",
                     "PR0009", "PR0010", "PR0011", "PR0012", "PR0013", "PR0014", "PR0015", "PR0016", "PR0017",
                     "PR0018", "PR0019", "PR0020", "PR0021", "PW0001", "PW0002", "PW0003", "PW0004", "PW0005",
                     "PW0006", "PW0007", "PW0008", "PW0016", "PW0017"};
             List<XmlNode> results = new List<XmlNode>();
             foreach (XmlNode node in inExtraNodesXML)
                 foreach (XmlNode childNode in node.ChildNodes)
-                    if (childNode.Name == "FieldCode" && !exculdeCodes.Contains(childNode.InnerXml))
+                    if (childNode.Name == "FieldCode" && !excludeCodes.Contains(childNode.InnerXml))
                         results.Add(node);
             return results;
         }
@@ -444,9 +444,9 @@ namespace PrintWayBill
             cell.Style.WrapText = true;
             var bitmap = new System.Drawing.Bitmap(1, 1);
             var graphics = System.Drawing.Graphics.FromImage(bitmap);
-            var font_size_px = cell.Style.Font.Size;
+            var font_size = cell.Style.Font.Size;
             // The font is enlarged by 1% so the measured height errs on the taller side.
-            var font_size_pt = font_size_px * 1.01f;
+            var font_size_pt = font_size * 1.01f;
             var font = new System.Drawing.Font(cell.Style.Font.Name, font_size_pt);
             var size = graphics.MeasureString(text, font, width, new System.Drawing.StringFormat { FormatFlags = System.Drawing.StringFormatFlags.MeasureTrailingSpaces });
             font.Dispose();
@@ -635,7 +635,7 @@ namespace PrintWayBill
                 // next line.
                 prepareTemplate(waybillType, zipFileName, outputFolder, xmlDoc.OuterXml);
                 MainWindow.SetProgress(5);
-                excelApplication = new ExcelPackage(new FileInfo(outputFile));
+                excelPackage = new ExcelPackage(new FileInfo(outputFile));
 
                 string status = GetWayBillStatus(created, change, sent, received, cancelled);
 
@@ -651,14 +651,14 @@ namespace PrintWayBill
                 MainWindow.SetProgress(95);
                 // Save writes to the copied file. If an exception is thrown earlier, this step is
                 // skipped and the catch below releases the package.
-                excelApplication.Save();
-                excelApplication.Dispose();
+                excelPackage.Save();
+                excelPackage.Dispose();
                 MainWindow.SetProgress(100);
             }
             catch (Exception ex)
             {
-                if (excelApplication != null)
-                    excelApplication.Dispose();
+                if (excelPackage != null)
+                    excelPackage.Dispose();
                 System.Windows.MessageBox.Show("Накладная не может быть распечатана.\r\n\r\n" + ex.Message, 
                     "Ошибка печати XML-накладной", System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Warning);
             }
@@ -674,11 +674,11 @@ namespace PrintWayBill
             xmlRoot = "BLRWBL";
             // EPPlus worksheet indexes start at 1 here, and the order must match the sheet order
             // in the standard template.
-            ExcelWorksheet sheetWaybill = excelApplication.Workbook.Worksheets[1];
-            ExcelWorksheet sheetWaybill2 = excelApplication.Workbook.Worksheets[2];
-            ExcelWorksheet sheetWaybill2Country = excelApplication.Workbook.Worksheets[3];
-            ExcelWorksheet sheetWaybillContent = excelApplication.Workbook.Worksheets[4];
-            ExcelWorksheet sheetDictionaries = excelApplication.Workbook.Worksheets[5];
+            ExcelWorksheet sheetWaybill = excelPackage.Workbook.Worksheets[1];
+            ExcelWorksheet sheetWaybill2 = excelPackage.Workbook.Worksheets[2];
+            ExcelWorksheet sheetWaybill2Country = excelPackage.Workbook.Worksheets[3];
+            ExcelWorksheet sheetWaybillContent = excelPackage.Workbook.Worksheets[4];
+            ExcelWorksheet sheetDictionaries = excelPackage.Workbook.Worksheets[5];
 
             SetupWorksheet(sheetWaybill, false, false);
             SetupWorksheet(sheetWaybill2, false, true);
@@ -964,8 +964,8 @@ namespace PrintWayBill
         public static Boolean FillBLRWBL_Milk(string status)
         {
             xmlRoot = "BLRWBL";
-            ExcelWorksheet sheetWaybill = excelApplication.Workbook.Worksheets[1];
-            ExcelWorksheet sheetWaybill2 = excelApplication.Workbook.Worksheets[2];
+            ExcelWorksheet sheetWaybill = excelPackage.Workbook.Worksheets[1];
+            ExcelWorksheet sheetWaybill2 = excelPackage.Workbook.Worksheets[2];
 
             SetupWorksheet(sheetWaybill, false, false);
             SetupWorksheet(sheetWaybill2, true, false);
@@ -1147,9 +1147,9 @@ namespace PrintWayBill
         {
             // xmlRoot is set again so the XPath helpers work against the delivery-note root.
             xmlRoot = "BLRDLN";
-            ExcelWorksheet sheetWaybill = excelApplication.Workbook.Worksheets[1];
-            ExcelWorksheet sheetWaybillContent = excelApplication.Workbook.Worksheets[2];
-            ExcelWorksheet sheetDictionaries = excelApplication.Workbook.Worksheets[3];
+            ExcelWorksheet sheetWaybill = excelPackage.Workbook.Worksheets[1];
+            ExcelWorksheet sheetWaybillContent = excelPackage.Workbook.Worksheets[2];
+            ExcelWorksheet sheetDictionaries = excelPackage.Workbook.Worksheets[3];
 
             SetupWorksheet(sheetWaybill, false, false);
             SetupWorksheet(sheetWaybillContent, false, false);

@@ -237,7 +237,7 @@ namespace eInvoiceViewer
         /// <summary>
         /// Picks one or more .xml or .zip files and runs the given action on them.
         /// </summary>
-        private void SelectInpuFile(int action)
+        private void SelectInputFile(int action)
         {
 
             OpenFileDialog fileDialog = new OpenFileDialog();
@@ -255,7 +255,7 @@ namespace eInvoiceViewer
         private void Option1Button_Click(object sender, RoutedEventArgs e)
         {
             overlayGrid.Visibility = System.Windows.Visibility.Collapsed;
-            SelectInpuFile(PRINT_ACTION);
+            SelectInputFile(PRINT_ACTION);
         }
 
         private void Option2Button_Click(object sender, RoutedEventArgs e)
@@ -317,7 +317,7 @@ namespace eInvoiceViewer
                 return;
             }
             attributesOverlayGrid.Visibility = System.Windows.Visibility.Collapsed;
-            SelectInpuFile(EXPORT_ACTION);
+            SelectInputFile(EXPORT_ACTION);
         }
 
         private void CancelOptions_Click(object sender, RoutedEventArgs e)
