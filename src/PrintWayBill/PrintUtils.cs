@@ -371,10 +371,9 @@ namespace PrintWayBill
         internal static string GetCertificatesInfo(XmlNodeList offerXML)
         {
             string result = "";
-            string temp = "";
             foreach (XmlNode certificateXML in GetXMLChildNodes("SGBY01", offerXML))
             {
-                temp = GetXMLValue(xmlDoc, "SertificateType", certificateXML.ChildNodes);
+                string temp = GetXMLValue(xmlDoc, "SertificateType", certificateXML.ChildNodes);
                 if (temp != "")
                     result += " " + GetDictValue(PrintDictionary.DicHelpers.certificateTypes, temp);
                 temp = GetXMLValue(xmlDoc, "SertificateID", certificateXML.ChildNodes);
